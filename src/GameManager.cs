@@ -198,9 +198,10 @@ public class GameManager : MonoBehaviour
     public void PressPauseBtn()
     {
         pausepanal.gameObject.SetActive(true);
-        // A kinematic body is no longer moved by physics. The countdown keeps running because
-        // stopTimer is left unchanged.
+        // A kinematic body is no longer moved by physics, and clearing stopTimer freezes the
+        // countdown until resume.
         PlayerTruck.isKinematic = true;
+        stopTimer = false;
         AdsManager.ShowUnityAd();
         AdsManager.ShowBanner();
     }
@@ -209,6 +210,7 @@ public class GameManager : MonoBehaviour
     {
         pausepanal.gameObject.SetActive(false);
         PlayerTruck.isKinematic = false;
+        stopTimer = true;
         AdsManager.HideBanner();
     }
 

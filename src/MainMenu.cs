@@ -14,7 +14,6 @@ public class MainMenu : MonoBehaviour
     void Start ()
     {
 
-        // coins is read once here, so later changes to PlayerScore are not seen by this menu.
         coins = PlayerPrefs.GetInt("PlayerScore");
 
         AdsManager.ShowBanner();
@@ -69,8 +68,7 @@ public class MainMenu : MonoBehaviour
     public void PressWatchVideoBtn()
     {
         AdsManager.ShowUnityAd();
-        // The reward is computed from the coins cached at Start, so pressing twice in one visit
-        // still leaves coins + 350.
-        PlayerPrefs.SetInt("PlayerScore", coins + 350);
+        // The reward adds 350 to the coins stored now, so purchases and earlier rewards are kept.
+        PlayerPrefs.SetInt("PlayerScore", PlayerPrefs.GetInt("PlayerScore") + 350);
     }
 }
