@@ -8,7 +8,7 @@ using UnityEngine.UI;
 public class CheckConnection : MonoBehaviour {
 
     private const bool allowCarrierDataNetwork = false;
-    private const string pingAddress = "8.8.8.8"; // Google Public DNS server
+    public string pingAddress = "8.8.8.8"; // Google Public DNS server
     private const float waitingTime = 2.0f;
     Ping ping;
 
