@@ -197,5 +197,7 @@ public static class Scenes
         var dust = Create("Dust");
         Create("DustCloud", dust);
         dust.AddComponent<TimedObjectDestructor>();
+
+        Create("Screenshot").AddComponent<CaptureScreenshot>();
     }
 }

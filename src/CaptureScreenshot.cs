@@ -18,4 +18,13 @@ public class CaptureScreenshot : MonoBehaviour
     // Number of File to be Created
     int fileNo;
 
+    void Update()
+    {
+        // F12 saves the screen at the chosen quality; the number goes on so no earlier shot is overwritten.
+        if (Input.GetKeyDown(KeyCode.F12))
+        {
+            Application.CaptureScreenshot(path + fileName + fileNo + ".png", (int)quality);
+            fileNo++;
+        }
+    }
 }

@@ -385,4 +385,20 @@ public class GameTests
         Assert.False(Shown("Dust"));
         Assert.False(Shown("DustCloud"));
     }
+
+    [Fact]
+    public void ScreenshotKeySavesNumberedFilesSizedByQuality()
+    {
+        Level(0);
+        var shots = Object.FindObjectOfType<CaptureScreenshot>();
+        shots.path = Directory.CreateTempSubdirectory().FullName + "/";
+        Play("key F12");
+        shots.quality = CaptureScreenshot.SCQuality.HIGH;
+        Play("key F12");
+        var low = File.ReadAllBytes(shots.path + "Screenshot0.png");
+        var high = File.ReadAllBytes(shots.path + "Screenshot1.png");
+        Assert.Equal(800, low[16] << 24 | low[17] << 16 | low[18] << 8 | low[19]);
+        Assert.Equal(3200, high[16] << 24 | high[17] << 16 | high[18] << 8 | high[19]);
+        Assert.True(high.Length > low.Length);
+    }
 }
