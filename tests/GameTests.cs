@@ -258,9 +258,10 @@ public class GameTests
     [Fact]
     public void CountdownBorrowsAMinuteAndFailsAtZero()
     {
-        Level(0);
-        Assert.StartsWith("1:5", Text("Timer"));
-        Play("wait 55");
+        SceneManager.LoadScene(2);
+        Play("wait 0.02");
+        Assert.StartsWith("1:59:", Object.FindObjectOfType<GameManager>().timer.text);
+        Play("wait 58");
         Assert.False(Shown("MissionFailed"));
         Play("wait 5");
         Assert.True(Shown("MissionFailed"));
