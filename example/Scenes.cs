@@ -25,9 +25,9 @@ public static class Scenes
         return o;
     }
 
-    static Text Label(string name, GameObject parent, string text = "")
+    static Text Label(string name, GameObject parent, string text = "", bool active = true)
     {
-        var label = Create(name, parent).AddComponent<Text>();
+        var label = Create(name, parent, active).AddComponent<Text>();
         label.text = text;
         return label;
     }
@@ -89,9 +89,8 @@ public static class Scenes
         missions.clickSound = new AudioClip { name = "Click" };
         missions.MissionScrollPanel = Create("MissionScroll", missions.gameObject);
         missions.MissionBriefingPanel = Create("MissionBriefing", missions.gameObject, false);
-        missions.missionBriefings.Add(Label("Briefing1", missions.MissionBriefingPanel, "Mission 1: deliver the load to the depot").gameObject);
-        missions.missionBriefings.Add(Label("Briefing2", missions.MissionBriefingPanel, "Mission 2: cross the city before time runs out").gameObject);
-        missions.missionBriefings.ForEach(b => b.SetActive(false));
+        missions.missionBriefings.Add(Label("Briefing1", missions.MissionBriefingPanel, "Mission 1: deliver the load to the depot", false).gameObject);
+        missions.missionBriefings.Add(Label("Briefing2", missions.MissionBriefingPanel, "Mission 2: cross the city before time runs out", false).gameObject);
         missions.loadingText = Label("MissionLoading", missions.gameObject, "Loading...");
 
         var trains = vehicleCanvas.AddComponent<TrainSelection>();
@@ -109,11 +108,10 @@ public static class Scenes
         trains.priceText = Label("Price", vehicleCanvas);
         trains.playerScoreText = Label("Coins", vehicleCanvas);
         trains.LockImg = Create("LockImage", vehicleCanvas);
-        trains.loadingTxt = Label("Loading", vehicleCanvas, "Loading...").gameObject;
+        trains.loadingTxt = Label("Loading", vehicleCanvas, "Loading...", false).gameObject;
         trains.areYouSure = Create("AreYouSure", vehicleCanvas, false);
         trains.cyclePrice = Label("ConfirmPrice", trains.areYouSure);
         trains.notEnoughMoney = Create("NotEnoughMoney", vehicleCanvas, false);
-        trains.loadingTxt.SetActive(false);
     }
 
     static void Game()
@@ -181,8 +179,7 @@ public static class Scenes
         complete.moiisionCompletePanal = manager.missionCompletePanal;
         complete.Levels = levels;
 
-        var hint = Label("StartHint", null, "Reach the finish before the time runs out").gameObject;
-        hint.SetActive(false);
+        var hint = Label("StartHint", null, "Reach the finish before the time runs out", false).gameObject;
         var timers = Create("IntroTimers").AddComponent<Timed>();
         timers.entries.entries = new[]
         {
