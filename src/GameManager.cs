@@ -132,22 +132,6 @@ public class GameManager : MonoBehaviour
                 AdsManager.ShowAdmobInterstitial();
             }
 
-            if (miliseconds <= 0)
-            {
-                if (seconds <= 0)
-                {
-                    minutes -= 1;
-                    seconds = 59;
-                }
-                else if (seconds >= 0)
-                {
-                    seconds -= 1;
-                }
-                miliseconds = 100;
-            }
-
-            miliseconds -= Time.deltaTime * 100;
-            timer.text = string.Format("{0}:{1}:{2}", minutes, seconds, (int)miliseconds);
             // The exact comparison holds because minutes and seconds only ever change by whole
             // steps. On timeout the player's body is frozen and the countdown stops.
             if (minutes == 0 && seconds == 0)

@@ -261,9 +261,9 @@ public class GameTests
         SceneManager.LoadScene(2);
         Play("wait 0.02");
         Assert.StartsWith("1:59:", Object.FindObjectOfType<GameManager>().timer.text);
-        Play("wait 58");
+        Play("wait 118");
         Assert.False(Shown("MissionFailed"));
-        Play("wait 5");
+        Play("wait 3");
         Assert.True(Shown("MissionFailed"));
         Assert.StartsWith("0:0:", Text("Timer"));
         Assert.True(GameObject.FindGameObjectWithTag("Player").GetComponent<Rigidbody>().isKinematic);
