@@ -46,8 +46,9 @@ public class ActivateTrain : MonoBehaviour
 
     public void PressNxtBtn()
     {
-        // Stores the next level and reloads the same scene, so Awake picks up the new number.
-        PlayerPrefs.SetInt("levelNo", level + 1);
+        // Stores the next level (the first again after the last) and reloads the same scene, so
+        // Awake picks up the new number.
+        PlayerPrefs.SetInt("levelNo", (level + 1) % levelNo.Count);
         loadingImg.gameObject.SetActive(true);
         Application.LoadLevel(Application.loadedLevel);
         AdsManager.HideBanner();
@@ -58,7 +59,7 @@ public class ActivateTrain : MonoBehaviour
         if(PlayerPrefs.GetInt("PlayerScore")>= 500)
         {
             loadingImg.gameObject.SetActive(true);
-            PlayerPrefs.SetInt("levelNo", level + 1);
+            PlayerPrefs.SetInt("levelNo", (level + 1) % levelNo.Count);
             // Skipping costs 500 coins. For example, a score of 800 leaves 300.
             PlayerPrefs.SetInt("PlayerScore", score - 500);
             Application.LoadLevel(Application.loadedLevel);

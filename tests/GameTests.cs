@@ -331,6 +331,10 @@ public class GameTests
         Play("arrive", "ActivateTrain.PressNxtBtn", "wait 0.1");
         Assert.Equal(1, PlayerPrefs.GetInt("levelNo"));
         Assert.True(Shown("Level2"));
+        Level(4);
+        Play("arrive", "ActivateTrain.PressNxtBtn", "wait 0.1");
+        Assert.Equal(0, PlayerPrefs.GetInt("levelNo"));
+        Assert.True(Shown("Level1"));
     }
 
     [Fact]
@@ -347,6 +351,10 @@ public class GameTests
         Play("ActivateTrain.PressSkipMissionbtn", "wait 0.1");
         Assert.Equal(300, PlayerPrefs.GetInt("PlayerScore"));
         Assert.True(Shown("Level2"));
+        PlayerPrefs.SetInt("PlayerScore", 500);
+        Level(4);
+        Play("ActivateTrain.PressSkipMissionbtn", "wait 0.1");
+        Assert.True(Shown("Level1"));
     }
 
     [Fact]
