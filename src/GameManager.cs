@@ -49,9 +49,9 @@ public class GameManager : MonoBehaviour
     // Use this for initialization
     void Start ()
 	{
-        // PlayerTruck is assigned only in fun1, 3 seconds after Start. The timeout and the pause
-        // and resume buttons rely on that having run.
-        Invoke("fun1", 3);
+        // PlayerTruck is assigned only in FindPlayerAndShowHud, 3 seconds after Start. The timeout
+        // and the pause and resume buttons rely on that having run.
+        Invoke("FindPlayerAndShowHud", 3);
 
         rcc = FindObjectOfType<RMCRealisticMotorcycleController>();
         ActCycle = FindObjectOfType<ActivateTrain>();
@@ -153,7 +153,7 @@ public class GameManager : MonoBehaviour
         }
     }
 
-    void fun1()
+    void FindPlayerAndShowHud()
     {
         PlayerTruck = GameObject.FindGameObjectWithTag("Player").GetComponent<Rigidbody>();
         mainCanvas.gameObject.SetActive(true);

@@ -12,10 +12,10 @@ public class missionComplete : MonoBehaviour
     {        
         // The player object is looked up two seconds late; a trigger before then finds playerTruck
         // still null.
-        Invoke("fun1", 2.0f);
+        Invoke("FindPlayer", 2.0f);
     }
 
-    void fun1()
+    void FindPlayer()
     {
         playerTruck = GameObject.FindGameObjectWithTag("Player").GetComponent<Rigidbody>();
     }

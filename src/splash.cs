@@ -6,10 +6,10 @@ public class splash : MonoBehaviour
     void Start()
     {
         // Keeps the splash screen on for four seconds, then loads build index 1.
-        Invoke("wait", 4f);
+        Invoke("LoadMenu", 4f);
     }
 
-    void wait()
+    void LoadMenu()
     {
         Application.LoadLevel(1);
     }
