@@ -44,7 +44,7 @@ public class GameManager : MonoBehaviour
     public GameObject cameraChildC1;
     public GameObject cameraChildC2;
 
-    ActivateTrain ActCycle;
+    ActivateTrain activateTrain;
 
     // Use this for initialization
     void Start ()
@@ -54,7 +54,7 @@ public class GameManager : MonoBehaviour
         Invoke("FindPlayerAndShowHud", 3);
 
         rcc = FindObjectOfType<RMCRealisticMotorcycleController>();
-        ActCycle = FindObjectOfType<ActivateTrain>();
+        activateTrain = FindObjectOfType<ActivateTrain>();
 
         // Each later matching level overrides minutes, so the countdown starts at minutes:0, e.g.
         // Level3 gives 3 minutes. The loops set minutes inside, so an empty traffic array leaves
@@ -160,19 +160,19 @@ public class GameManager : MonoBehaviour
 
         // Level1Trains is indexed 0 to 2 here, so it must hold at least three entries. Unparenting
         // keeps these camera children at their world position instead of following the vehicle.
-        if(ActCycle.Level1Trains[0].activeInHierarchy)
+        if(activateTrain.Level1Trains[0].activeInHierarchy)
         {
             cameraChildA1.transform.parent = null;
             cameraChildA2.transform.parent = null;
         }
 
-        if (ActCycle.Level1Trains[1].activeInHierarchy)
+        if (activateTrain.Level1Trains[1].activeInHierarchy)
         {
             cameraChildB1.transform.parent = null;
             cameraChildB2.transform.parent = null;
         }
 
-        if (ActCycle.Level1Trains[2].activeInHierarchy)
+        if (activateTrain.Level1Trains[2].activeInHierarchy)
         {
             cameraChildC1.transform.parent = null;
             cameraChildC2.transform.parent = null;

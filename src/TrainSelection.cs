@@ -8,7 +8,7 @@ public class TrainSelection : MonoBehaviour
     /// the list can hold at most 9 trains.
     /// </summary>
     private int[] trainPrices = { 500, 900, 25000, 30000, 15000, 17000, 18000, 20000 };
-    private int selectionNo, loadTrainNo, isUnlocked, getPlayerScore, unlockedTrains; 
+    private int selectionNo, loadTrainNo, isUnlocked, getPlayerScore; 
     private Vector3 defaultTrainPos;    
     [Space(2f)]public List<GameObject> trains;
     [Space(2f)] public Camera trainSelectCamera;
@@ -133,8 +133,8 @@ public class TrainSelection : MonoBehaviour
     {        
         // An owned train is stored as "train"+index = 1; a missing key reads as 0, so it counts as
         // locked.
-        unlockedTrains = PlayerPrefs.GetInt("train" + selectionNo);  
-        if(unlockedTrains == 1)
+        isUnlocked = PlayerPrefs.GetInt("train" + selectionNo);  
+        if(isUnlocked == 1)
         {
             buyButton.SetActive(false);
             LockImg.SetActive(false);

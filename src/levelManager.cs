@@ -4,15 +4,15 @@ public class levelManager : MonoBehaviour
 {
     public Button[] levelList;
     public Image[] lockImgs;
-    public int kk;
+    public int lastUnlockedLevel;
     public static int OpenLevels;
 
     private void Start()
     {
-        kk = PlayerPrefs.GetInt("levelNew");
+        lastUnlockedLevel = PlayerPrefs.GetInt("levelNew");
         // levelNew is the highest unlocked index, counted inclusive; 0 opens only the first level.
         // Indexes past the array ends would throw.
-        for (int i = 0; i <= kk; i++)
+        for (int i = 0; i <= lastUnlockedLevel; i++)
         {
             levelList[i].interactable = true;
             lockImgs[i].gameObject.SetActive(false);

@@ -5,7 +5,7 @@ public class missionComplete : MonoBehaviour
     public GameObject moiisionCompletePanal;
     Rigidbody playerTruck;
     public static bool mComplete = false;
-    public int getVal;
+    public int level;
     public GameObject[] Levels;
 
     void Start()
@@ -27,8 +27,8 @@ public class missionComplete : MonoBehaviour
             mComplete = true;
             moiisionCompletePanal.gameObject.SetActive(true);
             playerTruck.isKinematic = true;
-            getVal = PlayerPrefs.GetInt("levelNo");
-            int s = PlayerPrefs.GetInt("levelNew");
+            level = PlayerPrefs.GetInt("levelNo");
+            int lastUnlockedLevel = PlayerPrefs.GetInt("levelNew");
             int getScore = PlayerPrefs.GetInt("PlayerScore");
 
             // Each active level adds its own reward to the same starting score, so if several are
@@ -58,12 +58,12 @@ public class missionComplete : MonoBehaviour
             // The next level unlocks only when the finished level is at or beyond the highest one
             // unlocked; replaying an earlier level gives points but unlocks nothing. Finishing
             // level 2 with levelNew 2 sets it to 3.
-            for (int i = 0; i <= getVal; i++)
+            for (int i = 0; i <= level; i++)
             {
-                if (PlayerPrefs.GetInt("levelNo") >= s)
+                if (PlayerPrefs.GetInt("levelNo") >= lastUnlockedLevel)
                 {
-                    getVal++;
-                    PlayerPrefs.SetInt("levelNew", getVal);
+                    level++;
+                    PlayerPrefs.SetInt("levelNew", level);
                     break;
                 }
             }

@@ -40,23 +40,23 @@ namespace UnityStandardAssets.Utility
         private void Awake ()
         {
             //loops through all the actions
-            foreach (var entr in entries.entries)
+            foreach (var entry in entries.entries)
             {
-                switch (entr.action)
+                switch (entry.action)
                 {
                     case Action.Activate:
-                        StartCoroutine (Activate (entr));
+                        StartCoroutine (Activate (entry));
                         break;
                     case Action.Deactivate:
-                        StartCoroutine (Deactivate (entr));
+                        StartCoroutine (Deactivate (entry));
                         break;
                     case Action.Destroy:
                         // This uses the engine's delayed Destroy rather than a coroutine, so it
                         // still happens if this component is disabled or destroyed first.
-                        Destroy (entr.target, entr.delay);
+                        Destroy (entry.target, entry.delay);
                         break;
                     case Action.ReloadLevel:
-                        StartCoroutine (ReloadLevel (entr));
+                        StartCoroutine (ReloadLevel (entry));
                         break;
                 }
             }
