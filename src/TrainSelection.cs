@@ -20,7 +20,7 @@ public class TrainSelection : MonoBehaviour
 
     void Awake()
     {
-        // Read here but not used by the shown code; the value that matters is the one written in
+        // Read here but never used; the value that matters is the one written in
         // selectCurrentCharacter.
         loadTrainNo = PlayerPrefs.GetInt("selectedTrain");
         defaultTrainPos = trains[0].transform.position;
@@ -148,7 +148,7 @@ public class TrainSelection : MonoBehaviour
             {
                 // Offset by one because trains[0] has no price; selecting index 3 shows
                 // trainPrices[2] = 25000.
-                priceText.text = trainPrices[selectionNo-1] +""+ string.Empty;
+                priceText.text = trainPrices[selectionNo-1] + string.Empty;
             }            
             buyButton.SetActive(true);
             LockImg.SetActive(true);
@@ -173,7 +173,7 @@ public class TrainSelection : MonoBehaviour
 
     public void PressBuyBtn()
     {
-        cyclePrice.text = trainPrices[(selectionNo-1)] +""+ " ";
+        cyclePrice.text = trainPrices[(selectionNo-1)] + " ";
         areYouSure.gameObject.SetActive(true);
     }
 
